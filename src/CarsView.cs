@@ -134,7 +134,7 @@ public partial class CarsView : PanelBase<CarsView>
     RectTransform txtCarNameRct;
     private Vector3 txtCarNamePos;
 
-    private bool moveOK;
+    private bool moveOK = true;
     private bool isGetPos;
 
     #endregion

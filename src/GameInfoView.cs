@@ -37,7 +37,7 @@ public class GameInfoView : PanelBase<GameInfoView>
     //传入最好时间和圈数,剩余一个圈数
     public void Show(float min,float second,float millisecond,int lap,int carNum,int lapNum)
     {
-        RegisterBtn(btnUseFull, new RegisterTwoBool(GameMgr.Instance.gameControll.UseFullInGame));
+        RegisterBtn(btnUseFull, new RegisterTwoBool(GameMgr.Instance.gameControll.UseFullInGame), true, true);
         txtBestMinute.text = min.ToString("00") + ":";
         txtBestSecond.text = second.ToString("00")+":";
         txtBestMilliSecond.text = millisecond.ToString("00");

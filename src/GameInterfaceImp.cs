@@ -15,31 +15,31 @@ public class GameInterfaceImp : GameInterface
 		var str = SceneManager.GetActiveScene ().name;
 		if (str != "Garage")
 		{
-			if (GameMgr.gt == AdGetType.nos)
+			if (GameMgr.gt == AdGetType.Nos)
 			{
 				PlayerManager.Instance.AddNos (numNOS);
 				MessageWindow.Instance.ShowMessage ("Got " + numNOS + " Nos.");
 				PanelBase<GameInfoView>.Instance.txtNos.text = "X" + PlayerManager.Instance.Nos;
-			} else if (GameMgr.gt == AdGetType.coins)
+			} else if (GameMgr.gt == AdGetType.Coins)
 			{
 				PlayerManager.Instance.AddCoins (numCoins);
 				MessageWindow.Instance.ShowMessage ("Got " + numCoins + " Coins.");
 			}
 		} else
 		{
-			if (GameMgr.gt == AdGetType.coins)
+			if (GameMgr.gt == AdGetType.Coins)
 			{
 				PlayerManager.Instance.AddCoins (numCoins);
 				MessageWindow.Instance.ShowMessage ("Got " + numCoins + " Coins.");
 				PanelBase<CarsView>.Instance.UpdateCoins ();
 				PanelBase<MapView>.Instance.UpdateTopText ();
-			} else if (GameMgr.gt == AdGetType.nos)
+			} else if (GameMgr.gt == AdGetType.Nos)
 			{
 				PlayerManager.Instance.AddNos (numNOS);
 				MessageWindow.Instance.ShowMessage ("Got " + numNOS + " Nos.");
 				PanelBase<CarsView>.Instance.UpdateCoins ();
 				PanelBase<MapView>.Instance.UpdateTopText ();
-			} else if (GameMgr.gt == AdGetType.map)
+			} else if (GameMgr.gt == AdGetType.NosAndLoad)
 			{
 				PlayerManager.Instance.AddNos (numNOS);
 				MessageWindow.Instance.ShowMessage ("Got " + numNOS + " Nos.");

@@ -157,7 +157,7 @@ public class GameManager
 			ShopView.updateFlag = true;
 			PanelBase<MapView>.Instance.UpdateTopText();
 		}
-		else if (GameMgr.gt == AdGetType.LoadGame)
+		else if (GameMgr.gt == AdGetType.NosAndLoad)
 		{
 			// In the garage, a LoadGame reward still grants 3 nos before the map view starts the
 			// level.

@@ -87,7 +87,7 @@ public class OverView : PanelBase<OverView>
                 AdVedioCallBack.videoType = 7;    
                 break;
             case 1:
-                GameMgr.gt = AdGetType.Coin;
+                GameMgr.gt = AdGetType.Coins;
                 AdVedioCallBack.videoType = 5;    
                 break;
             default: break;

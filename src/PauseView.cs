@@ -102,7 +102,7 @@ public class PauseView : PanelBase<PauseView>
     {
         Debug.Log("+++ Coin_3");
         AdVedioCallBack.videoType = 3;
-        GameMgr.gt = AdGetType.Coin;
+        GameMgr.gt = AdGetType.Coins;
         GameManager.GetFreeCoint();
     }
 
