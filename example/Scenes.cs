@@ -19,8 +19,8 @@ public static class Scenes
     static GameObject[] rivals;
     static GameObject mapItem;
 
-    static readonly string[] CarNames = { "Sparrow", "Lynx", "Falcon", "Hornet", "Cobra", "Panther", "Raven", "Mamba", "Phantom", "Tempest", "Vortex", "Zenith", "Nova" };
-    static readonly string[] Clips = { "menu_play", "click", "TapOK", "TapLightly", "TapList", "CarUnlock", "Painting", "UpSucced", "lap_count", "RaceStart", "Nos1", "Nos2", "BGM0", "BGM1", "BGM2", "BGM3", "BGM4" };
+    static string[] CarNames = { "Sparrow", "Lynx", "Falcon", "Hornet", "Cobra", "Panther", "Raven", "Mamba", "Phantom", "Tempest", "Vortex", "Zenith", "Nova" };
+    static string[] Clips = { "menu_play", "click", "TapOK", "TapLightly", "TapList", "CarUnlock", "Painting", "UpSucced", "lap_count", "RaceStart", "Nos1", "Nos2", "BGM0", "BGM1", "BGM2", "BGM3", "BGM4" };
 
     public static void Register()
     {

@@ -51,6 +51,9 @@ public class GC_Guide:GameControll
 	
     public override void GameOver()
     {
+        if (!start)
+            return;
+        start = false;
         CalcuCarsDisAndRank();
         CalculateStar(playerAICarControll.rank);
         CalculateCoins();

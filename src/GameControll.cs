@@ -188,6 +188,9 @@ public class GameControll
 	
 	public virtual void GameOver()
     {
+        if (!start)
+            return;
+        start = false;
         CalcuCarsDisAndRank();
         CalculateStar(playerAICarControll.rank);
         CalculateCoins();
@@ -404,6 +407,7 @@ public class GameControll
                     }
                 }
                 useFullTime += Time.deltaTime;
+                useFullAllTime += Time.deltaTime;
                 fullTime -= Time.deltaTime * decliningrate * 1.5f;
                 PanelBase<GameInfoView>.Instance.imgFuel.fillAmount = fullTime / CarManager.Instance.currentCar.CurrentFuel;
                 RCC_Camera.Instance.maximumFOV = Mathf.Lerp(RCC_Camera.Instance.maximumFOV, cameraMaxFov , Time.deltaTime * 5) ;

@@ -207,6 +207,7 @@ public class GuideView : PanelBase<GuideView>
             GameView.Instance.btnFullG.image.raycastTarget = true;
             GameView.Instance.btnFullG.interactable = true;
         }
+        StartCoroutine(NextHint(ShowHintForDift));
     }
     public void ShowHintForBtnBrake()
     {
@@ -262,6 +263,7 @@ public class GuideView : PanelBase<GuideView>
             GameView.Instance.btnBrakeG.interactable = false;
             GameView.Instance.btnBrakeG.image.raycastTarget = false;
         }
+        StartCoroutine(NextHint(() => GameMgr.Instance.gameControll.AddFull((int)CarManager.Instance.currentCar.CurrentFuel)));
     }
     /// <summary>
     /// 显示漂移提示
@@ -365,6 +367,7 @@ public class GuideView : PanelBase<GuideView>
                 txtDes.transform.parent.gameObject.SetActive(false);
                 guideAction = null;
                 t = 0;
+                StartCoroutine(NextHint(ShowHintForBtnBrake));
             }
         }
     }
@@ -382,6 +385,16 @@ public class GuideView : PanelBase<GuideView>
         SetImgHandLeft(false);
         SetImgHandRight(false);
         txtDes.transform.parent.gameObject.SetActive(false);
+        StartCoroutine(NextHint(ShowHintForBtnBrake));
+    }
+
+    /// <summary>
+    /// 一步完成后,稍后显示下一步的提示
+    /// </summary>
+    IEnumerator NextHint(Action hint)
+    {
+        yield return new WaitForSeconds(2f);
+        hint();
     }
 
     void ForbiddenBtn()

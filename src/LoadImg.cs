@@ -24,7 +24,7 @@ public class LoadImg : MonoBehaviour {
     {
         //开启协程防止主线程卡顿
         yield return new WaitForSeconds(.5f);
-        asyncOperation = SceneManager.LoadSceneAsync(MapManager.Instance.currentMap.sceneId.ToString());
+        asyncOperation = SceneManager.LoadSceneAsync(PlayerManager.Instance.GuideEd ? MapManager.Instance.currentMap.sceneId.ToString() : "Guide");
         asyncOperation.allowSceneActivation = false;
         loading = true;
     }

@@ -103,12 +103,13 @@ namespace StandIn
             Button b = Find<Button>(name);
             if (b == null) return "no button " + name + " on screen";
             if (!b.image.raycastTarget) return name + " does not take taps";
+            bool clickable = b.enabled && b.interactable;
             PointerEventData e = new PointerEventData { pointerPress = b.gameObject };
-            foreach (IPointerDownHandler h in b.GetComponents<IPointerDownHandler>()) h.OnPointerDown(e);
+            IPointerDownHandler[] downs = b.GetComponents<IPointerDownHandler>();
+            foreach (IPointerDownHandler h in downs) h.OnPointerDown(e);
             foreach (IPointerUpHandler h in b.GetComponents<IPointerUpHandler>()) h.OnPointerUp(e);
-            if (!b.enabled || !b.interactable) return name + " cannot be tapped";
-            b.onClick.Invoke();
-            return null;
+            if (clickable) b.onClick.Invoke();
+            return clickable || downs.Length > 0 ? null : name + " cannot be tapped";
         }
 
         public static string Press(string name)
