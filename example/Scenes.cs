@@ -227,7 +227,12 @@ public static class Scenes
         bonus.check = Add<Image>("check", panel.transform);
         Transform strip = Obj("cards", panel.transform).transform;
         bonus.imgBonus = Many<Image>("card", 7, strip);
-        for (int i = 0; i < bonus.imgBonus.Length; i++) bonus.imgBonus[i].rectTransform.localPosition = new Vector3(-300 + 100 * i, 0, 0);
+        string[] prizes = { "500 coins", "100 coins", "1 diamond", "5000 coins", "1000 coins", "2 diamonds", "500 coins" };
+        for (int i = 0; i < bonus.imgBonus.Length; i++)
+        {
+            bonus.imgBonus[i].rectTransform.localPosition = new Vector3(-300 + 100 * i, 0, 0);
+            bonus.imgBonus[i].sprite = Asset<Sprite>(prizes[i]);
+        }
         bonus.ac = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.15f, 1), new Keyframe(0.7f, 1), new Keyframe(1, 0));
         bonus.ac2 = new AnimationCurve(new Keyframe(0, 0.5f), new Keyframe(0.5f, 1), new Keyframe(1, 0.5f));
         UnityEventTools.AddPersistentListener(bonus.btnBack.onClick, bonus.BackBonusGame);

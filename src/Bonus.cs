@@ -56,7 +56,7 @@ public class Bonus : MonoBehaviour {
                 btnBack.interactable = false;
                 btnStart.interactable = false;
                 StartCoroutine(StartBounsX());
-                PanelBase<CarsView>.Instance.UpdateTickets();
+                PanelBase<CarsView>.Instance.UpdateCoins();
             }
             else
             {

@@ -106,7 +106,7 @@ public class MenuView : PanelBase<MenuView>
             case BackPanel.Gift:
                 if (!PlayerManager.Instance.Gift2)
                 {
-                    StartCoroutine(ShowCars());
+                    PanelBase<ShopView>.Instance.ShowShopimgSpecialPanel();
                 }
                 else
                 {

@@ -64,7 +64,7 @@ public class Sign : MonoBehaviour
             }
         }
 
-        if (signNum < 6)
+        if (signNum < btnSigns.Length)
             StartCoroutine("UpdateTime");
     }
 

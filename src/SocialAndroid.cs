@@ -37,6 +37,7 @@ public class SocialAndroid : MonoBehaviour {
 
 	public void SignIn()
 	{
+		Social.localUser.Authenticate(SignInCallback);
 	}
 
 	//提交得分
@@ -70,6 +71,10 @@ public class SocialAndroid : MonoBehaviour {
 
 	public void ShowLeaderboardsRequested(int maxlevel, int type)
 	{
+		tmpscore = maxlevel;
+		tmptype = type;
+		showType = 0;
+		SignIn();
 	}
 
 	void submitScorex()
@@ -84,6 +89,9 @@ public class SocialAndroid : MonoBehaviour {
 	}
 
 	public void ShowAchievementsRequested(int maxLevel){
+		cjmaxLevel = maxLevel;
+		showType = 1;
+		SignIn();
 	}
 
 	public void SubmitAchievementE()

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -11,16 +10,15 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One run of the game as the example starts it, on a save folder of its own.
+/// One run of the game as the example starts it, on the save folder of the test (see Fresh).
+/// Disposing it closes the app as a phone does, which writes the save.
 /// </summary>
 public sealed class Play : IDisposable
 {
-    public readonly string SaveFolder = Path.Combine(Path.GetTempPath(), "race-test-" + Guid.NewGuid().ToString("N"));
     public readonly StringWriter Output = new StringWriter();
 
     public Play()
     {
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", SaveFolder);
         UnityEngine.Random.InitState(7);
         Host.Out = Output;
         Scenes.Register();
@@ -39,46 +37,48 @@ public sealed class Play : IDisposable
     public void Release(string name) { Assert.Null(Host.Release(name)); Host.Frame(); }
     public void Wait(float seconds) { Host.Wait(seconds); }
 
-    /// <summary>Closes the app as a phone does, starts the example again on the same save with these
-    /// commands, and gives what it printed.</summary>
-    public string Restart(params string[] commands)
-    {
-        Host.Quit();
-        ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + typeof(Scenes).Assembly.Location + "\"")
-        {
-            RedirectStandardInput = true,
-            RedirectStandardOutput = true,
-            UseShellExecute = false,
-        };
-        start.Environment["UNITY_PERSISTENT_DATA_PATH"] = SaveFolder;
-        using Process example = Process.Start(start);
-        example.StandardInput.Write(string.Join("\n", commands) + "\n");
-        example.StandardInput.Close();
-        string printed = example.StandardOutput.ReadToEnd();
-        example.WaitForExit();
-        return printed;
-    }
-
     public void Dispose()
     {
+        Host.Quit();
         Assert.True(Host.Errors == 0, Output.ToString());
-        try { Directory.Delete(SaveFolder, true); } catch (IOException) { }
     }
 }
 
 /// <summary>
 /// Runs a test in a fresh load of the game, the stand-ins and the example, as a new process would
-/// start them: a test calls it first and returns when it answers true.
+/// start them, on a save folder of its own. A test calls Run first and returns when it answers true;
+/// Restarts runs methods one after another, each in a fresh load on the same save, as when the
+/// player closes the app and starts it again.
 /// </summary>
 public static class Fresh
 {
     public static bool Run(object test, [CallerMemberName] string method = "")
     {
         if (AssemblyLoadContext.GetLoadContext(typeof(Fresh).Assembly) != AssemblyLoadContext.Default) return false;
+        Restarts(test, method);
+        return true;
+    }
+
+    public static void Restarts(object test, params string[] methods)
+    {
+        string save = Path.Combine(Path.GetTempPath(), "race-test-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", save);
+        try
+        {
+            foreach (string method in methods) RunFresh(test.GetType().FullName, method);
+        }
+        finally
+        {
+            if (Directory.Exists(save)) Directory.Delete(save, true);
+        }
+    }
+
+    static void RunFresh(string typeName, string method)
+    {
         Context context = new Context();
         try
         {
-            Type type = context.LoadFromAssemblyPath(typeof(Fresh).Assembly.Location).GetType(test.GetType().FullName);
+            Type type = context.LoadFromAssemblyPath(typeof(Fresh).Assembly.Location).GetType(typeName);
             type.GetMethod(method).Invoke(Activator.CreateInstance(type), null);
         }
         catch (TargetInvocationException e)
@@ -89,7 +89,6 @@ public static class Fresh
         {
             context.Unload();
         }
-        return true;
     }
 
     sealed class Context : AssemblyLoadContext
