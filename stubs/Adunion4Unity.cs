@@ -1,6 +1,5 @@
 // Stand-in for the Adunion4Unity phone ad-and-pay SDK: only the members this game calls; videos "play" at once, no payment goes through unless test code sets Paid, and no real ad or dialog is shown.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -27,8 +26,6 @@ public class Adunion4Unity
 	public string purchaseMethod;
 
 	bool removeAdsBought;
-	GameObject root;
-	Runner runner;
 	GameObject videoIcon;
 	bool iconShown;
 	bool iconTapped;
@@ -146,38 +143,12 @@ public class Adunion4Unity
 
 	GameObject Root()
 	{
-		if (root == null)
-		{
-			root = new GameObject("Adunion4Unity");
-			UnityEngine.Object.DontDestroyOnLoad(root);
-			runner = root.AddComponent<Runner>();
-		}
-		return root;
+		return NextFrame.Root("Adunion4Unity");
 	}
 
 	void Later(Action action)
 	{
-		Root();
-		runner.pending.Add(new KeyValuePair<int, Action>(Time.frameCount, action));
-	}
-
-	/// <summary>
-	/// Runs each pending action on the first frame after the one it was requested in.
-	/// </summary>
-	class Runner : MonoBehaviour
-	{
-		public List<KeyValuePair<int, Action>> pending = new List<KeyValuePair<int, Action>>();
-
-		void Update()
-		{
-			List<Action> due = new List<Action>();
-			foreach (KeyValuePair<int, Action> p in pending)
-			{
-				if (p.Key < Time.frameCount) due.Add(p.Value);
-			}
-			pending.RemoveAll(p => p.Key < Time.frameCount);
-			foreach (Action action in due) action();
-		}
+		NextFrame.Run("Adunion4Unity", action);
 	}
 }
 

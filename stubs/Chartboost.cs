@@ -1,6 +1,5 @@
 // Stand-in for the Chartboost Unity SDK: only the members this game calls; nothing is ever cached or shown, and the SDK answers on the next frame.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace ChartboostSDK
@@ -99,7 +98,6 @@ namespace ChartboostSDK
 		public static event Action<CBLocation> willDisplayVideo;
 
 		static bool initialized;
-		static Runner runner;
 
 		/// <summary>
 		/// Like the native SDK, answers on a later frame: didInitialize(true) comes on the next one.
@@ -176,32 +174,7 @@ namespace ChartboostSDK
 
 		static void Later(Action action)
 		{
-			if (runner == null)
-			{
-				GameObject root = new GameObject("Chartboost");
-				UnityEngine.Object.DontDestroyOnLoad(root);
-				runner = root.AddComponent<Runner>();
-			}
-			runner.pending.Add(new KeyValuePair<int, Action>(Time.frameCount, action));
-		}
-
-		/// <summary>
-		/// Raises each pending event on the first frame after the one it was requested in.
-		/// </summary>
-		class Runner : MonoBehaviour
-		{
-			public List<KeyValuePair<int, Action>> pending = new List<KeyValuePair<int, Action>>();
-
-			void Update()
-			{
-				List<Action> due = new List<Action>();
-				foreach (KeyValuePair<int, Action> p in pending)
-				{
-					if (p.Key < Time.frameCount) due.Add(p.Value);
-				}
-				pending.RemoveAll(p => p.Key < Time.frameCount);
-				foreach (Action action in due) action();
-			}
+			NextFrame.Run("Chartboost", action);
 		}
 	}
 }
