@@ -365,6 +365,36 @@ public class GarageTests
     }
 
     [Fact]
+    public void RewardVideosInARacePayByPlaceAndVideoType()
+    {
+        if (Fresh.Run(this)) return;
+        using var game = Cups();
+        PlayerManager.Instance.GuideEd = true;
+        game.Tap("btnAmateur", 1);
+        game.Tap("btnPlay");
+        game.Tap("btnCancel", 13);
+        StandIn.Host.Tilt(0.1f);
+        game.Tap("btnPause", 0.5f);
+        game.Tap("btnGetFreeCoins");
+        game.Tap("btnGetFreeNosP");
+        string paused = game.Output.ToString();
+        Assert.Contains("[reward] 3000 coins", paused);
+        Assert.Contains("[reward] 3 nos", paused);
+        Assert.Equal(4000, PlayerManager.Instance.Coins);
+        Assert.Equal(6, PlayerManager.Instance.Nos);
+        Assert.Equal("X6", PanelBase<GameInfoView>.Instance.txtNos.text);
+        game.Tap("btnResume", 50);
+        Assert.Contains("btnGetFreeCoins", game.Screen);
+        int coins = PlayerManager.Instance.Coins;
+        game.Tap("btnGetFreeCoins");
+        Assert.Contains("txt: Got 3000 Coins.", game.Screen);
+        game.Tap("btnGetFreeNos");
+        Assert.Contains("txt: Got 3 Nos.", game.Screen);
+        Assert.Equal(coins + 3000, PlayerManager.Instance.Coins);
+        Assert.Equal(9, PlayerManager.Instance.Nos);
+    }
+
+    [Fact]
     public void CupsShowTheirStarsAndOpenForDiamonds()
     {
         if (Fresh.Run(this)) return;
