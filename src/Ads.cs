@@ -251,7 +251,7 @@ public class Ads : MonoBehaviour {
 		}
 	
 		// No ad while the shop is open or the pause view's imgNos is visible.
-		if ((PanelBase<PauseView>.Instance != null) && PanelBase<PauseView>.Instance.imgNos.gameObject.activeSelf)
+		if ((PanelBase<PauseView>.Instance != null) && PanelBase<PauseView>.Instance.imgNos.gameObject.activeInHierarchy)
 		{
 			return;
 		}
