@@ -34,10 +34,6 @@ public class GC_WeedOut : GameControll {
                 second++;
                 weedOutTimer++;
                 PanelBase<GameInfoView>.Instance.txtNexteltminationTime.text = (20 - weedOutTimer).ToString();
-                if (weedOutTimer == 20) {
-                    WeekOut();
-                    weedOutTimer = 0;
-                }
                 if (second >= 60) {
                     minute++;
                     second = 0;
@@ -49,6 +45,10 @@ public class GC_WeedOut : GameControll {
                 PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(mm) + m;
                 if (mapFrist) {
                     PanelBase<GameInfoView>.Instance.txtBestSecond.text = second.ToString(mm) + m;
+                }
+                if (weedOutTimer == 20) {
+                    WeekOut();
+                    weedOutTimer = 0;
                 }
             }
             txtUpdateTimer += Time.deltaTime;

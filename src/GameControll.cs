@@ -194,9 +194,7 @@ public class GameControll
         CalcuCarsDisAndRank();
         CalculateStar(playerAICarControll.rank);
         CalculateCoins();
-        MapManager.Instance.currentMap.BestMinute = minute;
-        MapManager.Instance.currentMap.BestSecond = second;
-        MapManager.Instance.currentMap.BestMillisecond = millisecond;
+        MapManager.Instance.currentMap.KeepBestTime(minute, second, millisecond);
         playerCarControll.AIController = true;
         playerAICarControll.enabled = true;
         if (isForward)
@@ -348,9 +346,6 @@ public class GameControll
                 MapManager.Instance.mapList[i].Locked = false;
             }
         }
-        
-        MapManager.Instance.UpdateCurrentMapList();
-        
 	}
 
     /// <summary>

@@ -40,7 +40,7 @@ public class GameInfoView : PanelBase<GameInfoView>
         RegisterBtn(btnUseFull, new RegisterTwoBool(GameMgr.Instance.gameControll.UseFullInGame), true, true);
         txtBestMinute.text = min.ToString("00") + ":";
         txtBestSecond.text = second.ToString("00")+":";
-        txtBestMilliSecond.text = millisecond.ToString("00");
+        txtBestMilliSecond.text = ((int)(millisecond * 100)).ToString("00");
         txtCarsNum.text = "/" + carNum;
         txtLapNum.text = "/" + lapNum;
         txtLap.text = lap.ToString();

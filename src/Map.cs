@@ -163,6 +163,22 @@ public class Map{
 		}
 	}
 
+	/// <summary>
+	/// Keeps a race time as the map's best when none is kept yet (all three 0) or when it is lower
+	/// as a whole; the three parts are always written together.
+	/// </summary>
+	public void KeepBestTime(int minute, int second, float millisecond){
+		bool unset = bestMinute == 0 && bestSecond == 0 && bestMillisecond == 0;
+		if (!unset && minute * 60 + second + millisecond >= bestMinute * 60 + bestSecond + bestMillisecond)
+			return;
+		bestMinute = minute;
+		bestSecond = second;
+		bestMillisecond = millisecond;
+		PlayerPrefs.SetInt(STR_BESTMIN + id, minute);
+		PlayerPrefs.SetInt(STR_BESTSECOND + id, second);
+		PlayerPrefs.SetFloat(STR_BESTMILLISECOND + id, millisecond);
+	}
+
 	public float PassTime{
 		get{ 
 			return passTime;

@@ -392,7 +392,7 @@ public class MapView : PanelBase<MapView>
 
     void ShowSelectMap()
     {
-        txtBestTime.text = MapManager.Instance.currentMap.BestMinute.ToString("00") + ":" + MapManager.Instance.currentMap.BestSecond.ToString("00") + ":" + MapManager.Instance.currentMap.BestMillisecond.ToString("00");
+        txtBestTime.text = MapManager.Instance.currentMap.BestMinute.ToString("00") + ":" + MapManager.Instance.currentMap.BestSecond.ToString("00") + ":" + ((int)(MapManager.Instance.currentMap.BestMillisecond * 100)).ToString("00");
         txtLimitCar.text = cardes[(int)MapManager.Instance.currentMap.limitCar];
         txtMapDes.text = modedes[(int)MapManager.Instance.currentMap.gameMode];
 

@@ -53,6 +53,7 @@ public class OverView : PanelBase<OverView>
 
         RegisterBtn(btnRestart, () => { SceneManager.LoadScene(SceneManager.GetActiveScene().name); });
         RegisterBtn(btnNext, () => {
+            MapManager.Instance.UpdateCurrentMapList();
             SceneManager.LoadScene("Garage");
             AdVedioCallBack.Instance.DoDelay("10");
         });
@@ -112,7 +113,7 @@ public class OverView : PanelBase<OverView>
         txtRank.text = oa.rank.ToString();
 
         //time
-        txtTime.text = oa.minute.ToString(cmm) + cmh + oa.second.ToString(cmm) + cmh + oa.millisecond.ToString(cmm);
+        txtTime.text = oa.minute.ToString(cmm) + cmh + oa.second.ToString(cmm) + cmh + ((int)(oa.millisecond * 100)).ToString(cmm);
 
         //other
         txtFlyTime.text = oa.flyTime.ToString(cmm);
