@@ -170,6 +170,31 @@ public class RaceTests
         Assert.False(warning.activeSelf);
     }
 
+    [Fact]
+    public void TheWheelSchemeSteersWhileTheWheelIsDraggedAndSpringsBack()
+    {
+        if (Fresh.Run(this)) return;
+        using var game = Player();
+        Enter(game, 0);
+        Go();
+        game.Tap("btnPause", 0.5f);
+        game.Tap("btnShowSet");
+        Assert.Null(Host.Set("dropControl", 2));
+        game.Tap("btnCloseSet");
+        game.Tap("btnResume", 0.5f);
+        Assert.Contains("buttons: btnCamera btnPause btnFullW btnBrakeW", game.Screen);
+        Assert.Equal(2, SetManager.Instance.ControlType);
+        RCC_CarControllerV3 car = Gc.playerCarControll;
+        float heading = car.transform.eulerAngles.y;
+        Assert.Null(Host.Drag("steeringWheel", 100));
+        game.Wait(3);
+        Assert.Equal(0.5f, car.steerInput);
+        Assert.InRange(Mathf.DeltaAngle(heading, car.transform.eulerAngles.y), 20, 180);
+        game.Release("steeringWheel");
+        game.Wait(1);
+        Assert.Equal(0f, car.steerInput);
+    }
+
     // ---- J17 modes (with the stars that open the next maps and cups) ----
 
     [Fact]
