@@ -325,6 +325,7 @@ public static class Scenes
         info.txtSecond.text = "00:";
         info.txtMilliSecond.text = "00";
         info.txtCurrentSpeed.text = "000";
+        info.imgNixing.sprite = Asset<Sprite>("wrong way");
         Hide(info.txtNexteltminationTime.transform.parent, info.txtThreeStar, info.txtTwoStar, info.txtOneStar,
             info.txtFlyTime, info.txtSafeTime, info.txtFullTime, info.imgNixing);
 
