@@ -109,7 +109,7 @@ public class GameManager
 		{
 			num2 = 3000;
 		}
-		// Outside the "Garage" scene only Nos and Coins rewards are handled. A LoadGame reward
+		// Outside the "Garage" scene only Nos and Coins rewards are handled. A NosAndLoad reward
 		// grants nothing there.
 		if (SceneManager.GetActiveScene().name != "Garage")
 		{
@@ -159,7 +159,7 @@ public class GameManager
 		}
 		else if (GameMgr.gt == AdGetType.NosAndLoad)
 		{
-			// In the garage, a LoadGame reward still grants 3 nos before the map view starts the
+			// In the garage, a NosAndLoad reward still grants 3 nos before the map view starts the
 			// level.
 			PlayerManager.Instance.AddNos(num);
 			MessageWindow.Instance.ShowMessage("Got " + num + " Nos.");
