@@ -48,10 +48,16 @@ public class RCC_AICarController : MonoBehaviour
         Progress();
     }
 
-    int Wrap(int i)
+    static int Wrap(int i, int n)
     {
-        int n = rankWay.waypoints.Count;
         return ((i % n) + n) % n;
+    }
+
+    /// <summary>The last rank waypoint passed and the next one: the stretch the car is on.</summary>
+    void Stretch(out Vector3 a, out Vector3 b)
+    {
+        a = rankWay.waypoints[Wrap(nextRankWaypoint - step, rankWay.waypoints.Count)].position;
+        b = rankWay.waypoints[nextRankWaypoint].position;
     }
 
     /// <summary>
@@ -64,8 +70,8 @@ public class RCC_AICarController : MonoBehaviour
             return;
         for (int guard = 0; guard < rankWay.waypoints.Count; guard++)
         {
-            Vector3 a = rankWay.waypoints[Wrap(nextRankWaypoint - step)].position;
-            Vector3 b = rankWay.waypoints[nextRankWaypoint].position;
+            Vector3 a, b;
+            Stretch(out a, out b);
             Vector3 stretch = Flat(b - a);
             currentDir = stretch.normalized;
             disToNext = Flat(b - transform.position).magnitude;
@@ -74,7 +80,7 @@ public class RCC_AICarController : MonoBehaviour
             currentRankWaypoint++;
             if (nextRankWaypoint == endRankWaypoint)
                 lap++;
-            nextRankWaypoint = Wrap(nextRankWaypoint + step);
+            nextRankWaypoint = Wrap(nextRankWaypoint + step, rankWay.waypoints.Count);
         }
     }
 
@@ -119,8 +125,8 @@ public class RCC_AICarController : MonoBehaviour
     {
         if (rankWay == null || rankWay.waypoints.Count < 2)
             return float.NaN;
-        Vector3 a = rankWay.waypoints[Wrap(nextRankWaypoint - step)].position;
-        Vector3 b = rankWay.waypoints[nextRankWaypoint].position;
+        Vector3 a, b;
+        Stretch(out a, out b);
         Vector3 stretch = Flat(b - a);
         float t = Mathf.Clamp01(Vector3.Dot(Flat(position - a), stretch) / stretch.sqrMagnitude);
         return Mathf.Lerp(a.y, b.y, t);
@@ -131,8 +137,8 @@ public class RCC_AICarController : MonoBehaviour
     {
         if (rankWay == null || rankWay.waypoints.Count < 2)
             return;
-        Vector3 a = rankWay.waypoints[Wrap(nextRankWaypoint - step)].position;
-        Vector3 b = rankWay.waypoints[nextRankWaypoint].position;
+        Vector3 a, b;
+        Stretch(out a, out b);
         transform.position = a;
         transform.rotation = Quaternion.LookRotation(Flat(b - a));
         carController.ResetMotion();
@@ -145,11 +151,11 @@ public class RCC_AICarController : MonoBehaviour
             return;
         List<Transform> points = waypointsContainer.waypoints;
         int n = points.Count;
-        nextWaypoint = ((nextWaypoint % n) + n) % n;
+        nextWaypoint = Wrap(nextWaypoint, n);
         Vector3 to = Flat(points[nextWaypoint].position - transform.position);
         if (to.magnitude < nextWaypointPassRadius)
         {
-            nextWaypoint = ((nextWaypoint + step) % n + n) % n;
+            nextWaypoint = Wrap(nextWaypoint + step, n);
             to = Flat(points[nextWaypoint].position - transform.position);
         }
         Vector3 f = Flat(transform.forward);

@@ -53,11 +53,12 @@ namespace UnityEngine
             Time.now += Time.deltaTime;
             Time.realNow += Time.step;
             RunStarts();
-            Phase(m => m.FixedUpdate);
-            Phase(m => m.Update);
+            MonoBehaviour[] all = behaviours.ToArray();
+            Phase(all, m => m.FixedUpdate);
+            Phase(all, m => m.Update);
             RunCoroutines();
-            Phase(m => m.LateUpdate);
-            Phase(m => m.OnGUI);
+            Phase(all, m => m.LateUpdate);
+            Phase(all, m => m.OnGUI);
             EndOfFrame();
         }
 
@@ -83,9 +84,10 @@ namespace UnityEngine
             }
         }
 
-        static void Phase(Func<Messages, MethodInfo> pick)
+        /// <summary>Behaviours added during the frame are not started yet, so one snapshot serves every phase.</summary>
+        static void Phase(MonoBehaviour[] all, Func<Messages, MethodInfo> pick)
         {
-            foreach (MonoBehaviour b in behaviours.ToArray())
+            foreach (MonoBehaviour b in all)
             {
                 if (!b.messages.updates || !b.started) continue;
                 MethodInfo m = pick(b.messages);
