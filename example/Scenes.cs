@@ -80,6 +80,9 @@ public static class Scenes
         GameObject go = Host.Prefab(name);
         go.tag = player ? "Player" : "Untagged";
         PlayShare paint = go.AddComponent<PlayShare>();
+        Shader diffuse = new Shader { name = "Diffuse", mainColor = "_DiffuseColor" };
+        paint.bodyMaterial.shader = paint.spoilerMaterial.shader = diffuse;
+        Add<MeshRenderer>("body", go.transform).sharedMaterial = paint.bodyMaterial;
         paint.bodyMaterial.SetColor("_DiffuseColor", color);
         paint.spoilerMaterial.SetColor("_DiffuseColor", color);
         RCC_CarControllerV3 car = go.AddComponent<RCC_CarControllerV3>();
@@ -152,6 +155,7 @@ public static class Scenes
         Under(menu.sign, canvas.transform.GetComponent<CanvasScaler>());
         menu.sign.btnSigns = Many<Button>("btnSign", 7, menu.sign.transform);
         menu.sign.Geteds = Many<Image>("imgGeted", 7, menu.sign.transform);
+        foreach (Image claimed in menu.sign.Geteds) claimed.sprite = Asset<Sprite>("claimed");
         Hide(menu.UIGameObject.transform);
 
         CarsView garage = Add<CarsView>("CarsView", root);
@@ -159,7 +163,11 @@ public static class Scenes
         garage.ConisOrDia = Many<Image>("imgPriceIcon", 2, garage.objLock);
         garage.btnColors = Many<Button>("btnColor", 6, garage.imgColor.transform);
         Color[] paints = { Color.red, Color.blue, Color.green, Color.yellow, Color.white, Color.black };
-        for (int i = 0; i < paints.Length; i++) garage.btnColors[i].image.color = paints[i];
+        for (int i = 0; i < paints.Length; i++)
+        {
+            garage.btnColors[i].image.sprite = Asset<Sprite>("paint");
+            garage.btnColors[i].image.color = paints[i];
+        }
         Into(garage.imgColor, garage.btnApplyColor);
         Into(garage.objLock, garage.btnBuyCar, garage.txtCarCoin);
         Into(garage.imgCarInfo, garage.txtCarName, garage.txtMaxSpeed, garage.txtAcc, garage.txtBrake, garage.txtMaxFuel, garage.imgLevel,
@@ -182,9 +190,14 @@ public static class Scenes
         map.selectMap = mapItem;
         map.txtLimitCar.gameObject.AddComponent<ColorAni>();
         Into(map.imgSelectGameLevel, map.btnAmateur, map.btnUrban, map.btnClub, map.btnProfessional, map.btnClassic,
-            map.btnUnLockedAmateur, map.btnUnLockedUrban, map.btnUnLockedClub, map.btnUnLockedProfe, map.btnUnLockedClassic,
             map.txtstarAmateur, map.txtstarUrban, map.txtstarClub, map.txtstarProfessional, map.txtstarClassic,
             map.txtUnLockedAmateur, map.txtUnLockedUrban, map.txtUnLockedClub, map.txtUnLockedProfe, map.txtUnLockedClassic);
+        // each cup's lock lies over the cup's button, drawn after it
+        Under(map.btnUnLockedAmateur, map.btnAmateur);
+        Under(map.btnUnLockedUrban, map.btnUrban);
+        Under(map.btnUnLockedClub, map.btnClub);
+        Under(map.btnUnLockedProfe, map.btnProfessional);
+        Under(map.btnUnLockedClassic, map.btnClassic);
         Into(map.imgSelectGameMap, map.mapContainer, map.txtLimitCar, map.txtBestTime, map.txtMapDes, map.btnPlay, map.imgBtnPlayFrom, map.imgCurrentMap);
         Into(map.imgShowAdGetNos, map.btnOk, map.btnCancel, map.btnClose);
         Under(map.Load, canvas);

@@ -6,6 +6,17 @@ public partial class CarsView
     private void OnBtnBackClick()
     {
         SoundManager.Instance.PlayAudio("TapLightly");
+        if (imgUp.gameObject.activeSelf)
+        {
+            btnRemoveAds.gameObject.SetActive(!Adunion4Unity.RemoveAd());
+            btnGetFree.gameObject.SetActive(true);
+            btnPreCar.gameObject.SetActive(true);
+            btnNextCar.gameObject.SetActive(true);
+            imgUp.gameObject.SetActive(false);
+            Lock = CarManager.Instance.currentCar.Locked;
+            UIAnimation.Instance.TransfromPosition(imgCarInfoRct, imgCarInfoToUpPos.localPosition, imgCarInfoPos.localPosition, 0.3f);
+            return;
+        }
         HidePanel();
         PanelBase<MenuView>.Instance.ShowPanel();
     }

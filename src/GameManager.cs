@@ -147,6 +147,7 @@ public class GameManager
 			PlayerManager.Instance.AddCoins(num2);
 			MessageWindow.Instance.ShowMessage("Got " + num2 + " Coins.");
 			PanelBase<CarsView>.Instance.UpdateCoins();
+			ShopView.updateFlag = true;
 			PanelBase<MapView>.Instance.UpdateTopText();
 		}
 		else if (GameMgr.gt == AdGetType.Nos)

@@ -166,6 +166,7 @@ public class MapView : PanelBase<MapView>
         }
 
         ShowSelectGameMaps(i);
+        UpdateTopText();
         btnUnLockedAmateur.gameObject.SetActive(PlayerManager.Instance.AmaterueLocked);
         btnUnLockedUrban.gameObject.SetActive(PlayerManager.Instance.UrbanLocked);
         btnUnLockedClub.gameObject.SetActive(PlayerManager.Instance.ClubLocked);

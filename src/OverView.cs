@@ -58,6 +58,12 @@ public class OverView : PanelBase<OverView>
             AdVedioCallBack.Instance.DoDelay("10");
         });
         RegisterBtn(btnClose, () => { imgRate.gameObject.SetActive(false); });
+        RegisterBtn(btnGarageGift, OnBtnGarageClick, (int)BackPanel.Gift);
+        RegisterBtn(btnGarageNextCar, OnBtnGarageClick, (int)BackPanel.NextCar);
+        RegisterBtn(btnGarageUpCar, OnBtnGarageClick, (int)BackPanel.CarUP);
+        RegisterBtn(btnCloseUp, () => { imgUP.gameObject.SetActive(false); });
+        RegisterBtn(btnGame1, OnBtnGameClick, 1);
+        RegisterBtn(btnGame2, OnBtnGameClick, 2);
 
 
         RegisterBtn(btnGetFreeNos, OnBtnGetFreeNosClick, 0);
@@ -67,6 +73,11 @@ public class OverView : PanelBase<OverView>
 
     }
 
+    void OnBtnGarageClick(int bp)
+    {
+        GameMgr.bp = (BackPanel)bp;
+        btnNext.onClick.Invoke();
+    }
      
     void OnBtnGameClick(int i)
     {

@@ -103,6 +103,7 @@ namespace StandIn
             Button b = Find<Button>(name);
             if (b == null) return "no button " + name + " on screen";
             if (!b.image.raycastTarget) return name + " does not take taps";
+            if (Covered(b)) return name + " lies under another button";
             bool clickable = b.enabled && b.interactable;
             PointerEventData e = new PointerEventData { pointerPress = b.gameObject };
             IPointerDownHandler[] downs = b.GetComponents<IPointerDownHandler>();
@@ -198,8 +199,8 @@ namespace StandIn
         }
 
         /// <summary>What a player sees: the texts, pictures, buttons and controls of every active panel,
-        /// grouped under the script that owns them. Buttons that cannot be tapped are marked "(off)",
-        /// tinted pictures with their tint.</summary>
+        /// and the models shown on a panel, grouped under the script that owns them. Buttons that cannot
+        /// be tapped are marked "(off)", tinted pictures and painted models with their colour.</summary>
         public static string ScreenText()
         {
             List<GameObject> shown = Engine.ActiveObjects().ToList();
@@ -214,6 +215,9 @@ namespace StandIn
                 if (t != null && t.text.Length > 0) entry = go.name + ": " + t.text.Replace("\n", " ");
                 Image img = go.GetComponent<Image>();
                 if (img != null && img.sprite != null && entry == null) entry = go.name + ": [" + img.sprite.name + "]" + Tint(img.color);
+                Renderer r = go.GetComponent<Renderer>();
+                if (r != null && r.sharedMaterial != null && go.transform.root.GetComponent<CanvasScaler>() != null)
+                    entry = go.name + ": [" + r.sharedMaterial.name + "]" + Tint(r.sharedMaterial.color);
                 Slider s = go.GetComponent<Slider>();
                 if (s != null) entry = go.name + ": " + s.value.ToString("0.00", CultureInfo.InvariantCulture);
                 Dropdown d = go.GetComponent<Dropdown>();
@@ -222,7 +226,7 @@ namespace StandIn
                 if (b != null)
                 {
                     string label = Numbered(go.name, shown.Count(g => g.name == go.name && g.GetComponent<Button>() != null), seen);
-                    button = b.enabled && b.interactable && b.image.raycastTarget ? label : label + "(off)";
+                    button = b.enabled && b.interactable && b.image.raycastTarget && !Covered(b) ? label : label + "(off)";
                 }
                 if (entry == null && button == null) continue;
                 GameObject group = GroupOf(go, b != null);
@@ -254,11 +258,21 @@ namespace StandIn
             return name + "#" + seen[name];
         }
 
+        /// <summary>A colour by name: none for white, "dim" for greys, else the channels near the strongest.</summary>
         static string Tint(Color c)
         {
             if (c.r > 0.9f && c.g > 0.9f && c.b > 0.9f) return "";
-            if (Math.Abs(c.r - c.g) < 0.1f && Math.Abs(c.g - c.b) < 0.1f) return " (dim)";
-            return c.r >= c.g && c.r >= c.b ? " (red)" : (c.g >= c.b ? " (green)" : " (blue)");
+            if (Math.Abs(c.r - c.g) < 0.1f && Math.Abs(c.g - c.b) < 0.1f) return c.r < 0.1f ? " (black)" : " (dim)";
+            float strong = Math.Max(c.r, Math.Max(c.g, c.b)) * 0.7f;
+            string[] names = { "red", "green", "yellow", "blue", "magenta", "cyan", "dim" };
+            return " (" + names[(c.r >= strong ? 1 : 0) + (c.g >= strong ? 2 : 0) + (c.b >= strong ? 4 : 0) - 1] + ")";
+        }
+
+        /// <summary>Unity's UI gives a tap to the topmost graphic: an active button inside this one is
+        /// drawn over it and takes its taps.</summary>
+        static bool Covered(Button b)
+        {
+            return b.GetComponentsInChildren<Button>().Any(inner => inner != b && inner.image.raycastTarget);
         }
 
         /// <summary>The nearest object above (or the button itself) that carries a script of the game

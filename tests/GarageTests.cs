@@ -112,6 +112,11 @@ public class GarageTests
         Assert.Equal(200, PlayerManager.Instance.Coins);
         Assert.Contains("txtLevelSpeed: Lv.2 | txtCurrentSpeed: 160 | txtNextSpeed: 170 | txtSpeedUpCoins: 1450", game.Screen);
         Assert.Equal(160f, CarManager.Instance.currentCar.CurrentMaxSpeed);
+        game.Tap("btnBack", 0.5f);
+        game.Tap("btnNextCar", 1);
+        Assert.Contains("txtCarName: Lynx", game.Screen);
+        game.Tap("btnPreCar", 1);
+        game.Tap("btnUp", 0.5f);
         game.Tap("btnUpSpeed");
         Assert.Contains("txt: NOT Enough Coins", game.Screen);
         Assert.Equal(1, CarManager.Instance.currentCar.SpeedLevel);
@@ -155,9 +160,12 @@ public class GarageTests
         using var game = Garage();
         game.Tap("btnColor", 0.5f);
         Assert.Contains("btnApplyColor(off)", game.Screen);
+        Assert.Contains("btnColor1: [paint] (blue)", game.Screen);
+        Assert.Contains("body: [bodyMaterial] (red)", game.Screen);
         game.Tap("btnColor1");
         game.Tap("btnApplyColor");
         Assert.Contains("txt: Success", game.Screen);
+        Assert.Contains("body: [bodyMaterial] (blue)", game.Screen);
         Assert.Equal(500, PlayerManager.Instance.Coins);
         Assert.Equal(Color.blue, CarManager.Instance.cars[0].color);
     }
@@ -167,6 +175,7 @@ public class GarageTests
         using var game = Garage();
         Assert.Equal(Color.blue, CarManager.Instance.cars[0].color);
         Assert.Equal(Color.blue, UnityEngine.Object.FindObjectOfType<CarsView>().CarPos.GetComponentInChildren<PlayShare>().bodyMaterial.GetColor("_DiffuseColor"));
+        Assert.Contains("body: [bodyMaterial] (blue)", game.Screen);
         Assert.Equal(500, PlayerManager.Instance.Coins);
     }
 
@@ -217,6 +226,7 @@ public class GarageTests
         Assert.Contains("buttons: btnClose btnSign0", game.Screen);
         game.Tap("btnSign0");
         Assert.Contains("txt: Get 1 diamond", game.Screen);
+        Assert.Contains("imgGeted0: [claimed]", game.Screen);
         Assert.Equal(6, PlayerManager.Instance.Tickets);
         Assert.Equal(1000, PlayerManager.Instance.Coins);
         game.Wait(2);
@@ -349,9 +359,11 @@ public class GarageTests
     {
         if (Fresh.Run(this)) return;
         using var game = Garage();
+        game.Tap("btnOpenShop");
         game.Tap("btnGetFree");
         Assert.Contains("txt: Got 1500 Coins.", game.Screen);
-        Assert.Contains("txtPlayerCoins: 2500", game.Screen);
+        Assert.Contains("txtPlayerTickets: 5 | txtPlayerCoins: 2500", game.Screen);
+        game.Tap("btnBack", 0.5f);
         game.Tap("btnNext", 1);
         game.Tap("btnGetFree");
         Assert.Contains("txtPlayerCoins: 4000", game.Screen);
@@ -401,6 +413,8 @@ public class GarageTests
         using var game = Cups();
         Assert.Contains("txtstarAmateur: 0/30 | txtstarUrban: 0/78 | txtstarClub: 0/90 | txtstarProfessional: 0/87 | txtstarClassic: 0/150", game.Screen);
         Assert.Contains("txtUnLockedUrban: 15 | txtUnLockedClub: 60", game.Screen);
+        Assert.Contains("btnUrban(off) btnUnLockedUrban", game.Screen);
+        Assert.Equal("btnUrban lies under another button", StandIn.Host.Tap("btnUrban"));
         game.Tap("btnUnLockedUrban");
         Assert.Contains("txt: NOT Enough Diamond", game.Screen);
         Assert.True(PlayerManager.Instance.UrbanLocked);
@@ -412,11 +426,13 @@ public class GarageTests
         Assert.False(PlayerManager.Instance.UrbanLocked);
         Assert.Equal(5, PlayerManager.Instance.Tickets);
         Assert.Contains("txt: Unlocked successfully", game.Screen);
+        Assert.Contains("txtPlayerTickets: 5", game.Screen);
         Assert.Contains("mapName: Harbour Loop | modeName: Classics", game.Screen);
         Assert.Contains("MapItem(Clone)#26(off)", game.Screen);
         game.Tap("btnBack", 1);
         Assert.DoesNotContain("btnUnLockedUrban", game.Screen);
         Assert.Contains("btnUnLockedClub", game.Screen);
+        game.Tap("btnUrban");
     }
 
     [Fact]

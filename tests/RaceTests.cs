@@ -259,6 +259,8 @@ public class RaceTests
         Assert.Contains("[OverView]\n  txtFinish: Finish", game.Screen);
         Assert.DoesNotContain("[GameInfoView]", game.Screen);
         Assert.DoesNotContain("[GameView]", game.Screen);
+        game.Tap("btnCloseUp", 0);
+        Assert.DoesNotContain("txtFinish", game.Screen);
         game.Wait(1.8f);
         Assert.DoesNotContain("txtCoins", game.Screen);
         var result = Result(game);
@@ -273,8 +275,10 @@ public class RaceTests
         Assert.Matches(@"^00:3\d:\d\d$", result.time);
         Assert.False(MapManager.Instance.mapList[1].Locked);
         Assert.True(MapManager.Instance.mapList[2].Locked);
+        game.Tap("btnGame1");
+        Assert.Contains("Open URL: https://play.google.com/store/apps/details?id=com.racing.car.driving.city.iracing", game.Output.ToString());
 
-        // Restart runs the same race again, now with the kept best time; Next leaves for the garage
+        // Restart runs the same race again, now with the kept best time; the finish panel goes to the garage's upgrade view
         game.Tap("btnRestart", 0.5f);
         Assert.Contains("[LevelForward]\n  countdown3: 3", game.Screen);
         Go();
@@ -284,11 +288,11 @@ public class RaceTests
         Assert.Contains($"txtBestMinute: {best[0]}: | txtBestSecond: {best[1]}: | txtBestMilliSecond: {best[2]} | txtLapNum: /2", game.Screen);
         Host.Tilt(0.1f);
         Finish();
-        Result(game);
-        game.Tap("btnNext", 1);
+        game.Tap("btnGarageUpCar", 1);
         Assert.Equal("Garage", SceneManager.GetActiveScene().name);
-        Assert.Contains("[CarsView]", game.Screen);
+        Assert.Contains("btnUpSpeed", game.Screen);
         Assert.Equal("BGM0", SoundManager.Instance.musicAudioCSource.clip.name);
+        game.Tap("btnBack", 0.5f);
         game.Tap("btnNext", 1);
         game.Tap("btnAmateur", 1);
         Assert.Contains("txtMapDes: Beat one rival", game.Screen);
@@ -394,6 +398,8 @@ public class RaceTests
         Assert.False(PlayerManager.Instance.GuideEd);
         Finish();
         Assert.True(PlayerManager.Instance.GuideEd);
+        game.Tap("btnGarageNextCar", 1);
+        Assert.Contains("txtCarName: Lynx", game.Screen);
     }
 
     /// <summary>The hint shows with the race stopped and stays until the player acts.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's assets and plain renderer, sound and physics components:
-// Sprite, Material, Texture2D (a size only), AudioClip, AudioSource, Camera, Rigidbody,
+// Sprite, Shader, Material, Texture2D (a size only), Renderer, AudioClip, AudioSource, Camera, Rigidbody,
 // WheelCollider, AnimationCurve and Gizmos. Nothing is drawn or heard.
 using System;
 using System.Collections.Generic;
@@ -8,14 +8,20 @@ namespace UnityEngine
 {
     public class Sprite : Object { }
 
-    public class Shader : Object { }
+    public class Shader : Object
+    {
+        /// <summary>The colour property that Material.color reads (a shader's [MainColor], else "_Color").</summary>
+        public string mainColor = "_Color";
+    }
 
     public class Material : Object
     {
         Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        public Shader shader;
         public Material() { }
-        public Material(Shader shader) { }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Material(Shader shader) { this.shader = shader; }
+        public Color color { get { return GetColor(MainColor); } set { SetColor(MainColor, value); } }
+        string MainColor { get { return shader != null ? shader.mainColor : "_Color"; } }
         public Color GetColor(string property) { Color c; return colors.TryGetValue(property, out c) ? c : default(Color); }
         public void SetColor(string property, Color c) { colors[property] = c; }
     }
@@ -49,6 +55,14 @@ namespace UnityEngine
         }
         public void Apply() { }
     }
+
+    /// <summary>Draws nothing: it holds the material a model is shown with.</summary>
+    public class Renderer : Component
+    {
+        public Material sharedMaterial;
+    }
+
+    public class MeshRenderer : Renderer { }
 
     public class AudioClip : Object
     {
