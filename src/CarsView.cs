@@ -256,6 +256,9 @@ public partial class CarsView : PanelBase<CarsView>
     public void ShowPanel()
     {
         btnRemoveAds.gameObject.SetActive(!Adunion4Unity.RemoveAd());
+        btnGetFree.gameObject.SetActive(true);
+        btnPreCar.gameObject.SetActive(true);
+        btnNextCar.gameObject.SetActive(true);
 
         if (PlayerManager.Instance.Gift0 && PlayerManager.Instance.Gift1 && PlayerManager.Instance.Gift2)
         {

@@ -121,6 +121,11 @@ public class GarageTests
         Assert.Contains("txt: NOT Enough Coins", game.Screen);
         Assert.Equal(1, CarManager.Instance.currentCar.SpeedLevel);
         Assert.Equal(200, PlayerManager.Instance.Coins);
+        Assert.Contains("[ShopView]", game.Screen);
+        game.Tap("btnBack", 1);
+        Assert.Contains("btnGetFree", game.Screen);
+        game.Tap("btnNextCar", 1);
+        Assert.Contains("txtCarName: Lynx", game.Screen);
     }
 
     [Fact]
