@@ -279,7 +279,6 @@ public partial class CarsView : PanelBase<CarsView>
         Vector3 starPos = new Vector3(endPos.x + 100, endPos.y, endPos.z);
         UIAnimation.Instance.TransfromPosition(btnNextRct, starPos, endPos, 0.2f);
 
-        objUnLockedPos = objUnLocked.localPosition;
         Vector3 beginUnlock = new Vector3(objUnLockedPos.x, objUnLockedPos.y - 100, objUnLockedPos.z);
         UIAnimation.Instance.TransfromPosition(objUnLocked, beginUnlock, objUnLockedPos, 0.2f);
 
@@ -459,7 +458,6 @@ public partial class CarsView : PanelBase<CarsView>
         btnNext.gameObject.SetActive(false);
         btnPreCar.gameObject.SetActive(false);
         btnNextCar.gameObject.SetActive(false);
-        imgUpPos = imgUpRct.localPosition;
         imgUp.gameObject.SetActive(true);
         imgUpRct.localPosition = new Vector3(imgUpPos.x, imgUpPos.y - 200, imgUpPos.z);
         UIAnimation.Instance.TransfromPosition(imgUpRct, imgUpRct.localPosition, imgUpPos, 0.3f);
@@ -588,7 +586,8 @@ public partial class CarsView : PanelBase<CarsView>
         {
             yield return 1;
             timer += Time.deltaTime;
-            obj.position = Vector3.Lerp(from, to, timer / time);
+            if (obj != null)
+                obj.position = Vector3.Lerp(from, to, timer / time);
         }
 
         if (hide)
@@ -624,10 +623,8 @@ public partial class CarsView : PanelBase<CarsView>
     #region 更新车辆信息
     public void UpdateInfo(Car car)
     {
-        imgLevelPos = imgLevelRct.localPosition;
         imgLevelRct.localPosition = new Vector3(imgLevelPos.x - Screen.width, imgLevelPos.y, imgLevelPos.z);
 
-        txtCarNamePos = txtCarNameRct.localPosition;
         txtCarNameRct.localPosition = new Vector3(txtCarNamePos.x + Screen.width, txtCarNamePos.y, txtCarNamePos.z);
         txtCarName.text = car.name;
 

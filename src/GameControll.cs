@@ -326,15 +326,18 @@ public class GameControll
             {
                 PlayerManager.Instance.ClassicLocked = false;
 				
-            } else if (pstar >= GameData.unLcokedStars[3] && PlayerManager.Instance.ProfessionalLocked)
+            }
+            if (pstar >= GameData.unLcokedStars[3] && PlayerManager.Instance.ProfessionalLocked)
             {
                 PlayerManager.Instance.ProfessionalLocked = false;
 				
-            } else if (pstar >= GameData.unLcokedStars[2] && PlayerManager.Instance.ClubLocked)
+            }
+            if (pstar >= GameData.unLcokedStars[2] && PlayerManager.Instance.ClubLocked)
             {
                 PlayerManager.Instance.ClubLocked = false;
 				
-            } else if (pstar >= GameData.unLcokedStars[1] && PlayerManager.Instance.UrbanLocked)
+            }
+            if (pstar >= GameData.unLcokedStars[1] && PlayerManager.Instance.UrbanLocked)
             {
                 PlayerManager.Instance.UrbanLocked = false;
 			}

@@ -62,15 +62,15 @@ public class GameInfoView : PanelBase<GameInfoView>
         switch (index)
         {
             case 3:
-                txtThreeStar.text = min.ToString("00") + ":" + second.ToString("00") + ":" + millisecond.ToString("00");
+                txtThreeStar.text = min.ToString("00") + ":" + second.ToString("00") + ":" + ((int)(millisecond * 100)).ToString("00");
                 txtThreeStar.gameObject.SetActive(true);
                 break;
             case 2:
-                txtTwoStar.text = min.ToString("00") + ":" + second.ToString("00") + ":" + millisecond.ToString("00");
+                txtTwoStar.text = min.ToString("00") + ":" + second.ToString("00") + ":" + ((int)(millisecond * 100)).ToString("00");
                 txtTwoStar.gameObject.SetActive(true);
                 break;
             case 1:
-                txtOneStar.text = min.ToString("00") + ":" + second.ToString("00") + ":" + millisecond.ToString("00");
+                txtOneStar.text = min.ToString("00") + ":" + second.ToString("00") + ":" + ((int)(millisecond * 100)).ToString("00");
                 txtOneStar.gameObject.SetActive(true);
                 break;
         }

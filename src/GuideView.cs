@@ -116,6 +116,7 @@ public class GuideView : PanelBase<GuideView>
         if (InputSystem.Instance.gControll.activeSelf)
         {
             GameView.Instance.btnFullG.interactable = true;
+            GameView.Instance.btnFullG.image.raycastTarget = true;
             SetImgHandRight(true, GameView.Instance.btnFullG.transform);
         }
         else if (InputSystem.Instance.aControll.gameObject.activeSelf)
@@ -125,6 +126,8 @@ public class GuideView : PanelBase<GuideView>
             GameView.Instance.btnSteerLeft.interactable = false;
             GameView.Instance.btnSteerRight.interactable = false;
 
+            GameView.Instance.btnFullA1.image.raycastTarget = true;
+            GameView.Instance.btnFullA2.image.raycastTarget = true;
             GameView.Instance.btnFullA1.interactable = true;
             GameView.Instance.btnFullA2.interactable = true;
             SetImgHandRight(true, GameView.Instance.btnFullA1.transform);

@@ -87,64 +87,36 @@ public class Map{
 		}
 	}
 	/// <summary>
-	/// A stored 0 means no record yet, so the first value is always taken. After that, only a lower
-	/// value replaces the record.
+	/// One part of the best time, stored as given. KeepBestTime decides whether a run is a record
+	/// and writes its three parts together.
 	/// </summary>
 	public int BestMinute{
 		get{ 
 			return this.bestMinute;
 		}
 		set{ 
-			//如果为第一次通过赛道 记录当前时间并赋值 没有则判断记录并计算成绩
-			if (this.bestMinute == 0) {
-				this.bestMinute = value;
-				PlayerPrefs.SetInt(STR_BESTMIN+id,value);
-				return;
-			}
-			if (value < this.bestMinute) {
-				this.bestMinute = value;
-				PlayerPrefs.SetInt(STR_BESTMIN+id,value);
-			}
+			this.bestMinute = value;
+			PlayerPrefs.SetInt(STR_BESTMIN+id,value);
 		}
 	}
 
-	/// <summary>
-	/// Kept the same way as BestMinute, as its own minimum, independent of the minute.
-	/// </summary>
 	public int BestSecond{
 		get{ 
 			return this.bestSecond;
 		}
 		set{ 
-			if (this.bestSecond == 0) {
-				this.bestSecond = value;
-				PlayerPrefs.SetInt(STR_BESTSECOND+id,value);
-				return;
-			}
-			if (value < this.bestSecond) {
-				this.bestSecond = value;
-				PlayerPrefs.SetInt(STR_BESTSECOND+id,value);
-			}
+			this.bestSecond = value;
+			PlayerPrefs.SetInt(STR_BESTSECOND+id,value);
 		}
 	}
 
-	/// <summary>
-	/// Same rule again: 0 counts as unset, and after that the lowest value is kept.
-	/// </summary>
 	public float BestMillisecond{
 		get{ 
 			return this.bestMillisecond;
 		}
 		set{ 
-			if (this.bestMillisecond == 0) {
-				this.bestMillisecond = value;
-				PlayerPrefs.SetFloat(STR_BESTMILLISECOND+id,value);
-				return;
-			}
-			if (value < this.bestMillisecond) {
-				this.bestMillisecond = value;
-				PlayerPrefs.SetFloat(STR_BESTMILLISECOND+id,value);
-			}
+			this.bestMillisecond = value;
+			PlayerPrefs.SetFloat(STR_BESTMILLISECOND+id,value);
 		}
 	}
 
@@ -171,12 +143,9 @@ public class Map{
 		bool unset = bestMinute == 0 && bestSecond == 0 && bestMillisecond == 0;
 		if (!unset && minute * 60 + second + millisecond >= bestMinute * 60 + bestSecond + bestMillisecond)
 			return;
-		bestMinute = minute;
-		bestSecond = second;
-		bestMillisecond = millisecond;
-		PlayerPrefs.SetInt(STR_BESTMIN + id, minute);
-		PlayerPrefs.SetInt(STR_BESTSECOND + id, second);
-		PlayerPrefs.SetFloat(STR_BESTMILLISECOND + id, millisecond);
+		BestMinute = minute;
+		BestSecond = second;
+		BestMillisecond = millisecond;
 	}
 
 	public float PassTime{

@@ -17,8 +17,8 @@ public class RankWaypointsContainer : MonoBehaviour
     {
         for (int i = 0; i < waypoints.Count; i++)
         {
-           
-           
+            if (waypoints[i] == null)
+                continue;
             Gizmos.color = new Color(0f, 1f, 1f, .3f);
             Gizmos.DrawSphere(waypoints[i].transform.position, 1f);
             Gizmos.DrawWireSphere(waypoints[i].transform.position, 1f);

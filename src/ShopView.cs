@@ -374,6 +374,7 @@ public class ShopView : PanelBase<ShopView>
         UpdateTopTexts();
         imgNomal.gameObject.SetActive(false);
         imgSpecial.gameObject.SetActive(true);
+        imgNos.gameObject.SetActive(false);
         CarPos.gameObject.SetActive(false);
         MapView.Instance.HidePanel();
         CarsView.Instance.HidePanel();

@@ -98,19 +98,19 @@ public class SocialAndroid : MonoBehaviour {
 	{
 
 		if (cjmaxLevel > 5) {
-			DoAchievementUnlock ("YOUR_ACHIEVEMENT_ID_LEVEL_1", cjmaxLevel);
+			DoAchievementUnlock ("YOUR_ACHIEVEMENT_ID_LEVEL_1", 100);
 		}
 		if (cjmaxLevel > 10) {
-			DoAchievementUnlock ("YOUR_ACHIEVEMENT_ID_LEVEL_2", cjmaxLevel);
+			DoAchievementUnlock ("YOUR_ACHIEVEMENT_ID_LEVEL_2", 100);
 		}
 		if (cjmaxLevel > 20) {
-			DoAchievementUnlock ("YOUR_ACHIEVEMENT_ID_LEVEL_3", cjmaxLevel);
+			DoAchievementUnlock ("YOUR_ACHIEVEMENT_ID_LEVEL_3", 100);
 		}
 		if (cjmaxLevel > 30) {
-			DoAchievementUnlock ("YOUR_ACHIEVEMENT_ID_LEVEL_4", cjmaxLevel);
+			DoAchievementUnlock ("YOUR_ACHIEVEMENT_ID_LEVEL_4", 100);
 		}
 		if (cjmaxLevel > 50) {
-			DoAchievementUnlock ("YOUR_ACHIEVEMENT_ID_LEVEL_5", cjmaxLevel);
+			DoAchievementUnlock ("YOUR_ACHIEVEMENT_ID_LEVEL_5", 100);
 		}
 		DoAchievementUI ();
 	}

@@ -221,7 +221,7 @@ public class GarageTests
     [Fact]
     public void EachSignInDayOpensOneDayAfterTheLastClaim()
     {
-        Fresh.Restarts(this, nameof(ClaimTheFirstDay), nameof(FindNoClaimTheSameDay), nameof(ClaimTheSecondDayADayLater));
+        Fresh.Restarts(this, nameof(ClaimTheFirstDay), nameof(FindNoClaimTheSameDay), nameof(ClaimTheSecondDayADayLater), nameof(ClaimTheSeventhDayADayAfterTheSixth));
     }
 
     public void ClaimTheFirstDay()
@@ -246,13 +246,18 @@ public class GarageTests
         Assert.DoesNotContain("btnSign", game.Screen);
     }
 
-    public void ClaimTheSecondDayADayLater()
+    static void LastClaimADayAgo()
     {
         DateTime dayBefore = DateTime.Now.AddHours(-25);
         UnityEngine.PlayerPrefs.SetInt("Year_STR", dayBefore.Year);
         UnityEngine.PlayerPrefs.SetInt("Month_STR", dayBefore.Month);
         UnityEngine.PlayerPrefs.SetInt("Day_STR", dayBefore.Day);
         UnityEngine.PlayerPrefs.SetInt("Hour_STR", dayBefore.Hour);
+    }
+
+    public void ClaimTheSecondDayADayLater()
+    {
+        LastClaimADayAgo();
         using var game = Garage();
         game.Tap("btnShowSign", 1.5f);
         Assert.Contains("btnSign1", game.Screen);
@@ -260,6 +265,17 @@ public class GarageTests
         Assert.Contains("txt: Get 2000 coins and 1 diamond", game.Screen);
         Assert.Equal(7, PlayerManager.Instance.Tickets);
         Assert.Equal(3000, PlayerManager.Instance.Coins);
+    }
+
+    public void ClaimTheSeventhDayADayAfterTheSixth()
+    {
+        UnityEngine.PlayerPrefs.SetInt("SIGNNUM", 6);
+        LastClaimADayAgo();
+        using var game = Garage();
+        game.Tap("btnShowSign", 1.5f);
+        game.Tap("btnSign6");
+        Assert.Contains("txt: Get 15000 coins and 2 diamond", game.Screen);
+        Assert.Equal(18000, PlayerManager.Instance.Coins);
     }
 
     [Fact]
@@ -500,12 +516,14 @@ public class GarageTests
         if (Fresh.Run(this)) return;
         using var game = Garage();
         MapManager.Instance.mapList[0].StarNum = 3;
+        MapManager.Instance.mapList[1].StarNum = 3;
         foreach (string button in new[] { "btnRank", "btnLevel", "btnRate", "btnShare" }) game.Tap(button);
         game.Tap("btnBack", 1);
         game.Tap("btnGame1");
         string output = game.Output.ToString();
-        Assert.Contains("Leaderboard:\n  YOUR_LEADERBOARD_ID_HIGHEST_SCORE: Player 3", output.Replace("\r", ""));
-        Assert.Contains("Achievements:", output);
+        Assert.Contains("Leaderboard:\n  YOUR_LEADERBOARD_ID_HIGHEST_SCORE: Player 6", output.Replace("\r", ""));
+        Assert.Contains("Achievements:\n  YOUR_ACHIEVEMENT_ID_LEVEL_1: 100\n", output.Replace("\r", "")); // six stars pass the first level
+        Assert.DoesNotContain("LEVEL_2", output);
         Assert.Contains("Open URL: https://play.google.com/store/apps/details?id=com.speedcar.highwaydrifting", output);
         Assert.Contains("Open URL: https://play.google.com/store/apps/details?id=com.racing.car.driving.city.obdelin", output);
         game.Tap("btnExit");

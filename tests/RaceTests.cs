@@ -554,6 +554,7 @@ public class RaceTests
         using var game = Player();
         Map map = MapManager.Instance.mapList[0];
         string Best() => $"{map.BestMinute:00}:{map.BestSecond:00}:{(int)(map.BestMillisecond * 100):00}";
+        map.KeepBestTime(1, 5, 0.2f); // an earlier 01:05:20, beaten by the first race as a whole only
         Enter(game, 0);
         Go();
         Host.Tilt(0.1f);
