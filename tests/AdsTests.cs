@@ -35,7 +35,7 @@ public class AdsTests
         game.Tap("btnCancel", 0.1f);
     }
 
-    // J22: the game's load and pause go on at once (RemoveAds), the banner is shown and hidden.
+    // The game's load and pause go on at once (RemoveAds), the banner is shown and hidden.
     [Fact]
     public void LoadAndPauseGoOnAtOnceWithoutAnAdAndLoadingHidesTheBanner()
     {
@@ -156,7 +156,7 @@ public class AdsTests
         Assert.Equal(1, Requests(game, ads.showAllAdsFromFocus2));
     }
 
-    // J23: the cross-promotion list of the running game, its pictures and RALMEVELAds.OnGUI.
+    // The cross-promotion list of the running game, its pictures and RALMEVELAds.OnGUI.
     [Fact]
     public void PromotionPicturesLoadScaledAndOnGuiCountsNoShowWithoutAPageSwitch()
     {

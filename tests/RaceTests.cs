@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>The race jobs (J15-J21) played as a player does, and the rules they rest on.</summary>
+/// <summary>Races played as a player plays them, and the rules they rest on.</summary>
 public class RaceTests
 {
     // ---- helpers ----
@@ -70,7 +70,7 @@ public class RaceTests
 
     static float Radius(Component c) { Vector3 p = c.transform.position; return new Vector2(p.x, p.z).magnitude; }
 
-    // ---- J15 race start ----
+    // ---- race start ----
 
     [Fact]
     public void RaceStartChoosesTheLevelPlacesTheCarsCountsDownAndShowsTheRaceInfo()
@@ -116,7 +116,7 @@ public class RaceTests
         Assert.DoesNotContain("txtCurrentSpeed: 000", game.Screen);
     }
 
-    // ---- J16 driving ----
+    // ---- driving ----
 
     [Fact]
     public void DrivingSteersBrakesBoostsFliesDriftsAndPutsAWrongWayCarBack()
@@ -195,7 +195,7 @@ public class RaceTests
         Assert.Equal(0f, car.steerInput);
     }
 
-    // ---- J17 modes (with the stars that open the next maps and cups) ----
+    // ---- modes (with the stars that open the next maps and cups) ----
 
     [Fact]
     public void EachAmateurModeRunsAndEndsByItsRuleAndStarsOpenTheNextMapsAndTheUrbanCup()
@@ -245,7 +245,7 @@ public class RaceTests
         }
     }
 
-    // ---- J18 race end ----
+    // ---- race end ----
 
     [Fact]
     public void RaceEndShowsFinishThenResultPaysCoinsKeepsTheTimeAndRestartsOrGoesOn()
@@ -298,7 +298,7 @@ public class RaceTests
         Assert.Contains("txtMapDes: Beat one rival", game.Screen);
     }
 
-    // ---- J19 pause ----
+    // ---- pause ----
 
     [Fact]
     public void PauseFreezesTheRaceWithResumeSettingsNosPanelRestartAndGarage()
@@ -362,7 +362,7 @@ public class RaceTests
         Assert.Contains("[CarsView]", game.Screen);
     }
 
-    // ---- J20 tutorial ----
+    // ---- tutorial ----
 
     [Fact]
     public void TutorialHintsFollowThePlayerAndItsEndIsKeptAfterARestart()
@@ -420,7 +420,7 @@ public class RaceTests
         Assert.Equal("0", SceneManager.GetActiveScene().name);
     }
 
-    // ---- J21 minimap ----
+    // ---- minimap ----
 
     [Fact]
     public void MiniMapShowsAMarkerPerCarThePlayersInRedPlacedByItsXAndZ()
