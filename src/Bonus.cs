@@ -85,22 +85,22 @@ public class Bonus : MonoBehaviour {
         float timer = 0;
         // Peak speed is 400 to 599 units per second, shaped by curve ac over 7 to 10 seconds. The
         // int ranges exclude their upper bound.
-        int s = Random.Range(400, 600);
+        int peakSpeed = Random.Range(400, 600);
         float speed = 0;
-        int t = Random.Range(7, 11);
-        while (timer <= t)
+        int duration = Random.Range(7, 11);
+        while (timer <= duration)
         {
             yield return 1;
             timer += Time.deltaTime;
-            speed = ac.Evaluate(timer / t) * s;
+            speed = ac.Evaluate(timer / duration) * peakSpeed;
             for (int i = 0; i < imgBonus.Length; i++)
             {
                 imgBonus[i].rectTransform.Translate(Vector3.left * Time.deltaTime * speed);
             }
             for (int i = 0; i < imgBonus.Length; i++)
             {
-                Vector3 tempP = imgBonus[i].rectTransform.localPosition;
-                if (tempP.x <= minx)
+                Vector3 cardPos = imgBonus[i].rectTransform.localPosition;
+                if (cardPos.x <= minx)
                 {
                     // Card 0 goes after the last card and each other card after the one before it,
                     // spaced by card 0's width, so all cards are taken as equal width.
@@ -138,14 +138,14 @@ public class Bonus : MonoBehaviour {
     IEnumerator StartBounsRotate()
     {
         float timer = 0;
-        int s = Random.Range(400, 600);
+        int peakSpeed = Random.Range(400, 600);
         float speed = 0;
-        int t = Random.Range(7, 11);
-        while (timer <= t)
+        int duration = Random.Range(7, 11);
+        while (timer <= duration)
         {
             yield return 1;
             timer += Time.deltaTime;
-            speed = ac.Evaluate(timer / t) * s;
+            speed = ac.Evaluate(timer / duration) * peakSpeed;
             imgBonus[0].transform.parent.transform.Rotate(Vector3.forward, speed * Time.deltaTime);
         }
         CheckAngle();
@@ -174,7 +174,7 @@ public class Bonus : MonoBehaviour {
 
         Vector3 oldPos = rct.position;
 
-        Vector3 tempPos = check.transform.position;
+        Vector3 markerPos = check.transform.position;
 
         Vector3 tempScale=Vector3.one;
 
@@ -188,7 +188,7 @@ public class Bonus : MonoBehaviour {
             {
                 // The card reaches the marker within the first 0.5 s. Its scale follows ac2 times
                 // 2 over the 2 s.
-                rct.position = Vector3.Lerp(oldPos, tempPos, timer*2);
+                rct.position = Vector3.Lerp(oldPos, markerPos, timer*2);
             }
             tempScale.x = ac2.Evaluate(timer / 2) * 2;
             tempScale.y= ac2.Evaluate(timer / 2) * 2;
@@ -201,7 +201,7 @@ public class Bonus : MonoBehaviour {
         {
             yield return 1;
             timer += Time.deltaTime;
-            rct.position = Vector3.Lerp(tempPos, oldPos, timer * 2);
+            rct.position = Vector3.Lerp(markerPos, oldPos, timer * 2);
             // Lerping from the current scale each frame makes the shrink ease in faster than
             // linear.
             rct.localScale = Vector3.Lerp(rct.localScale, Vector3.one, timer * 2);

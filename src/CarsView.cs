@@ -636,10 +636,10 @@ public partial class CarsView : PanelBase<CarsView>
 
         UpdateTextCarInfo(car);
 
-        imgSpeed.fillAmount = (float)(car.CurrentMaxSpeed / 300f);
-        imgBrake.fillAmount = (float)(car.CurrentBrake / 5000f);
-        imgFuel.fillAmount = (float)(car.CurrentFuel / 30f);
-        imgAcc.fillAmount = (float)(car.CurrentAcc / 8000f);
+        imgSpeed.fillAmount = car.CurrentMaxSpeed / 300f;
+        imgBrake.fillAmount = car.CurrentBrake / 5000f;
+        imgFuel.fillAmount = car.CurrentFuel / 30f;
+        imgAcc.fillAmount = car.CurrentAcc / 8000f;
 
         imgLevel.sprite = carLevel[(int)car.carLevel];
         imgUp.gameObject.SetActive(false);

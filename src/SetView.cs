@@ -23,19 +23,19 @@ public class SetView : PanelBase<SetView>
     {
         base.Awake();       
 
-        Dropdown.DropdownEvent dck = new Dropdown.DropdownEvent();
-        dck.AddListener(DropCameraChange);
-        dropCamera.onValueChanged = dck;
-        Dropdown.DropdownEvent dcl = new Dropdown.DropdownEvent();
-        dcl.AddListener(DropControlChange);
-        dropControl.onValueChanged = dcl;
+        Dropdown.DropdownEvent cameraEvent = new Dropdown.DropdownEvent();
+        cameraEvent.AddListener(DropCameraChange);
+        dropCamera.onValueChanged = cameraEvent;
+        Dropdown.DropdownEvent controlEvent = new Dropdown.DropdownEvent();
+        controlEvent.AddListener(DropControlChange);
+        dropControl.onValueChanged = controlEvent;
 
-        Slider.SliderEvent se = new Slider.SliderEvent();
-        se.AddListener(MusicSliderValueChange);
-        musicSlider.onValueChanged = se;
-        Slider.SliderEvent se2 = new Slider.SliderEvent();
-        se2.AddListener(SoundSliderValueChange);
-        soundSlider.onValueChanged = se2;
+        Slider.SliderEvent musicEvent = new Slider.SliderEvent();
+        musicEvent.AddListener(MusicSliderValueChange);
+        musicSlider.onValueChanged = musicEvent;
+        Slider.SliderEvent soundEvent = new Slider.SliderEvent();
+        soundEvent.AddListener(SoundSliderValueChange);
+        soundSlider.onValueChanged = soundEvent;
 
         RegisterBtn(btnSound, OnBtnSoundClick);
         RegisterBtn(btnBlur, OnBtnBlurClick);
