@@ -15,9 +15,9 @@ public class GC_Guide:GameControll
 
         cars = new List<RCC_AICarController>();
 
-        GameObject g1 = GameObject.Instantiate(GameContext.gameContext.prefabs[CarManager.Instance.currentCar.id].gameObject, GamePlay.Instance.currentLevel.playerSpawnPoint.position, GamePlay.Instance.currentLevel.playerSpawnPoint.rotation) as GameObject;
-		playerCarControll = g1.GetComponent<RCC_CarControllerV3>();
-		playerAICarControll = g1.GetComponent<RCC_AICarController>();
+        GameObject playerCar = GameObject.Instantiate(GameContext.gameContext.prefabs[CarManager.Instance.currentCar.id].gameObject, GamePlay.Instance.currentLevel.playerSpawnPoint.position, GamePlay.Instance.currentLevel.playerSpawnPoint.rotation);
+		playerCarControll = playerCar.GetComponent<RCC_CarControllerV3>();
+		playerAICarControll = playerCar.GetComponent<RCC_AICarController>();
        
         playerAICarControll.waypointsContainer = points[0];
         playerAICarControll.currentRankWaypoint = GamePlay.Instance.currentLevel.currentRankWayPoint;

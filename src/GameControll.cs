@@ -47,7 +47,7 @@ public class GameControll
     public string mmm = "000";
     private float t;
     private float txtSafeTimeUpdateTimer;
-    private Vector3 temp2 = Vector3.zero;
+    private Vector3 shakeAngles = Vector3.zero;
     float checkDirTime;
     bool nixing;
     float nixingTimer;
@@ -95,33 +95,33 @@ public class GameControll
         PlayerAiWay = points[0];
 
         cars = new List<RCC_AICarController>();
-        List<RCC_AICarController> temp = new List<RCC_AICarController>();
-        List<int> itemp = new List<int>();
+        List<RCC_AICarController> spawnedAiCars = new List<RCC_AICarController>();
+        List<int> aiPrefabIndices = new List<int>();
         int i;
         for ( i = 0; i < GameContext.gameContext.AICars.Length; i++) {
             if (GameContext.gameContext.AICars[i].gameObject.name != GameContext.gameContext.prefabs[CarManager.Instance.currentCar.id].gameObject.name) {
-                itemp.Add(i);
+                aiPrefabIndices.Add(i);
             }
         }
-        while (itemp.Count > MapManager.Instance.currentMap.aiNum) {
-            itemp.Remove(itemp[UnityEngine.Random.Range(0, itemp.Count)]);
+        while (aiPrefabIndices.Count > MapManager.Instance.currentMap.aiNum) {
+            aiPrefabIndices.Remove(aiPrefabIndices[UnityEngine.Random.Range(0, aiPrefabIndices.Count)]);
         }
         for ( i = 0; i < MapManager.Instance.currentMap.aiNum; i++) {
-            GameObject aiCar = GameObject.Instantiate(GameContext.gameContext.AICars[itemp[i]], aiSpawnPoint[i].position, aiSpawnPoint[i].rotation) as GameObject;
+            GameObject aiCar = GameObject.Instantiate(GameContext.gameContext.AICars[aiPrefabIndices[i]], aiSpawnPoint[i].position, aiSpawnPoint[i].rotation);
             RCC_AICarController rc = aiCar.GetComponent<RCC_AICarController>();
             rc.waypointsContainer = points[UnityEngine.Random.Range(0, points.Length)];
 
-            temp.Add(rc);
+            spawnedAiCars.Add(rc);
 
         }
 
-        GameObject g1 = GameObject.Instantiate(GameContext.gameContext.prefabs[CarManager.Instance.currentCar.id].gameObject, GamePlay.Instance.currentLevel.playerSpawnPoint.position, GamePlay.Instance.currentLevel.playerSpawnPoint.rotation) as GameObject;
-		playerCarControll = g1.GetComponent<RCC_CarControllerV3>();
-        playerAICarControll = g1.GetComponent<RCC_AICarController>();
+        GameObject playerCar = GameObject.Instantiate(GameContext.gameContext.prefabs[CarManager.Instance.currentCar.id].gameObject, GamePlay.Instance.currentLevel.playerSpawnPoint.position, GamePlay.Instance.currentLevel.playerSpawnPoint.rotation);
+		playerCarControll = playerCar.GetComponent<RCC_CarControllerV3>();
+        playerAICarControll = playerCar.GetComponent<RCC_AICarController>();
         playerAICarControll.waypointsContainer = points[0];
         playerAICarControll.currentRankWaypoint = GamePlay.Instance.currentLevel.currentRankWayPoint;
 		
-        cars = temp;
+        cars = spawnedAiCars;
         
         for (i = 0; i < cars.Count; i++) {
             cars[i].maximumSpeed = MapManager.Instance.currentMap.aiMaxSpeed;
@@ -396,12 +396,12 @@ public class GameControll
                 //相机震动控制
                 if (playerCarControll.RearLeftWheelCollider.isGrounded && playerCarControll.CurrentSpeed > 100)
                 {
-                    if ((int)RCC_Camera.Instance.cameraMode == 0)
+                    if (RCC_Camera.Instance.cameraMode == RCC_Camera.CameraMode.TPS)
                     {
                         t += Time.deltaTime * 2;
                         t = Mathf.Clamp01(t);
-                        temp2.x = UnityEngine.Random.Range(-0.3f * decliningrate, 0.1f * decliningrate) * t;
-                        RCC_Camera.Instance.cam.transform.localEulerAngles = temp2 * playerCarControll.CurrentSpeed / playerCarControll.maxspeed;
+                        shakeAngles.x = UnityEngine.Random.Range(-0.3f * decliningrate, 0.1f * decliningrate) * t;
+                        RCC_Camera.Instance.cam.transform.localEulerAngles = shakeAngles * playerCarControll.CurrentSpeed / playerCarControll.maxspeed;
                     }
                 }
                 useFullTime += Time.deltaTime;

@@ -15,7 +15,7 @@ public class GamePlay : MonoBehaviour
     public Level[] levels = null;
     public RankWaypointsContainer rankWay;
     public RCC_AIWaypointsContainer[] aiways;
-    int t = 1;
+    int lateUpdateCountdown = 1;
 
     // Use this for initialization
     void Start () {
@@ -65,11 +65,11 @@ public class GamePlay : MonoBehaviour
     {
         // With a reset value of 1 the control's LateUpdate runs every frame. A reset value of 2
         // would run it every other frame.
-        t--;
-        if (t==0)
+        lateUpdateCountdown--;
+        if (lateUpdateCountdown==0)
         {
             GameMgr.Instance.gameControll.LateUpdate();
-            t = 1;
+            lateUpdateCountdown = 1;
         }
     }
 

@@ -90,18 +90,18 @@ public class GameView : PanelBase<GameView>
 
     void AddEventAlways(Button btn, VoidDelegate OnDown, VoidDelegate OnUp)
     {
-        EventTriggerListener eLeft = EventTriggerListener.Get(btn.gameObject);
-        eLeft.onDown = null;
-        eLeft.onUp = null;
-        eLeft.onDown += OnDown;
-        eLeft.onUp += OnUp;
+        EventTriggerListener listener = EventTriggerListener.Get(btn.gameObject);
+        listener.onDown = null;
+        listener.onUp = null;
+        listener.onDown += OnDown;
+        listener.onUp += OnUp;
     }
 
     void AddEventDown(Button btn, VoidDelegate OnDown)
     {
-        EventTriggerListener eLeft = EventTriggerListener.Get(btn.gameObject);
-        eLeft.onDown = null;
-        eLeft.onDown += OnDown;
+        EventTriggerListener listener = EventTriggerListener.Get(btn.gameObject);
+        listener.onDown = null;
+        listener.onDown += OnDown;
     }
 
     public void ShowPanel()

@@ -48,12 +48,12 @@ public class PauseView : PanelBase<PauseView>
     {
         base.Awake();
 
-        Dropdown.DropdownEvent dck = new Dropdown.DropdownEvent();
-        dck.AddListener(DropCameraChange);
-        dropCamera.onValueChanged = dck;
-        Dropdown.DropdownEvent dcl = new Dropdown.DropdownEvent();
-        dcl.AddListener(DropControlChange);
-        dropControl.onValueChanged = dcl;
+        Dropdown.DropdownEvent cameraChanged = new Dropdown.DropdownEvent();
+        cameraChanged.AddListener(DropCameraChange);
+        dropCamera.onValueChanged = cameraChanged;
+        Dropdown.DropdownEvent controlChanged = new Dropdown.DropdownEvent();
+        controlChanged.AddListener(DropControlChange);
+        dropControl.onValueChanged = controlChanged;
 
         RegisterBtn(btnResume, OnBtnResumeClick);        
         RegisterBtn(btnMenu, OnBtnLoadScen, true);
@@ -74,27 +74,27 @@ public class PauseView : PanelBase<PauseView>
 
         RegisterBtn(btnGetFreeCoins, OnBtnGetFreeCoinsClick);
 
-        float ch = Convert.ToSingle(854);
-        float cv = Convert.ToSingle(480);
-        float ory = 0;
-        float ory2 = 0;
-        float ry = 0;
-        ory = Screen.width;
-        ory2 = Screen.height;
-        float c = ch / cv;
-        float d = ory / ory2;
-        if (d < c)
+        float designWidth = Convert.ToSingle(854);
+        float designHeight = Convert.ToSingle(480);
+        float screenWidth = 0;
+        float screenHeight = 0;
+        float narrowRatio = 0;
+        screenWidth = Screen.width;
+        screenHeight = Screen.height;
+        float designAspect = designWidth / designHeight;
+        float screenAspect = screenWidth / screenHeight;
+        if (screenAspect < designAspect)
         {
-            ry = c / d;
+            narrowRatio = designAspect / screenAspect;
         }
-        var cs = transform.parent.GetComponent<CanvasScaler>();
-        if (ry == 0)
+        var canvasScaler = transform.parent.GetComponent<CanvasScaler>();
+        if (narrowRatio == 0)
         {
-            cs.matchWidthOrHeight = 1;
+            canvasScaler.matchWidthOrHeight = 1;
         }
         else
         {
-            cs.matchWidthOrHeight = 0;
+            canvasScaler.matchWidthOrHeight = 0;
         }
     }
 

@@ -19,7 +19,7 @@ public class UIStart : MonoBehaviour {
     {
         // Yielding a number waits only one frame; the value is ignored.
         yield return 1f;
-        Color temp = new Color(1, 1, 1, 0);
+        Color transparent = new Color(1, 1, 1, 0);
         GamePlay.Instance.StartCoroutine(GamePlay.Instance.StarGame());
         SoundManager.Instance.PlayAudio("lap_count");
         // fonts needs at least three entries, shown one per step.
@@ -33,7 +33,7 @@ public class UIStart : MonoBehaviour {
         // A step takes about 2 s, so three steps match the camera sweep.
         StartCoroutine(ImageAlpha());
         yield return new WaitForSeconds(0.5f);
-        image.color = temp;
+        image.color = transparent;
 
         SoundManager.Instance.PlayAudio("lap_count");
         GamePlay.Instance.currentLevel.fonts[0].gameObject.SetActive(false);
@@ -44,7 +44,7 @@ public class UIStart : MonoBehaviour {
         yield return new WaitForSeconds(1);
         StartCoroutine(ImageAlpha());
         yield return new WaitForSeconds(0.5f);
-        image.color = temp;
+        image.color = transparent;
         SoundManager.Instance.PlayAudio("lap_count");
         GamePlay.Instance.currentLevel.fonts[0].gameObject.SetActive(false);
         GamePlay.Instance.currentLevel.fonts[1].gameObject.SetActive(false);
@@ -55,7 +55,7 @@ public class UIStart : MonoBehaviour {
         yield return new WaitForSeconds(1);
         StartCoroutine(ImageAlpha());
         yield return new WaitForSeconds(0.5f);
-        image.color = temp;
+        image.color = transparent;
 
         // The race starts after the third step. Destroy takes effect at frame end, so the loop
         // below still runs.
