@@ -154,7 +154,7 @@ public class ShopView : PanelBase<ShopView>
         switch (i)
         {
             case 0:
-                Shop0(5, 2500);
+                TradeTicketsForCoins(5, 2500);
                 break;
             case 1:
                 StoreClass.storeClass.DoIapPurchase("100.diamonds");
@@ -169,7 +169,7 @@ public class ShopView : PanelBase<ShopView>
         
         
             case 4:
-                Shop0(10, 5000);
+                TradeTicketsForCoins(10, 5000);
                 break;
             case 5:
                 StoreClass.storeClass.DoIapPurchase("600.diamonds");
@@ -296,7 +296,7 @@ public class ShopView : PanelBase<ShopView>
     /// Coins are added only when GetTickets(dia) returns true. On false nothing is added and a
     /// message is shown. Tickets are the currency shown to players as diamonds.
     /// </summary>
-    void Shop0(int dia,int coin) 
+    void TradeTicketsForCoins(int dia,int coin) 
     {
         if (PlayerManager.Instance.GetTickets(dia))
         {
