@@ -353,7 +353,7 @@ public class MapView : PanelBase<MapView>
 
         for (int i = 0; i < args.Count; i++)
         {
-            GameObject item = Instantiate(selectMap) as GameObject;
+            GameObject item = Instantiate(selectMap);
             item.transform.parent = mapContainer;
             item.transform.localScale = Vector3.one;
             item.transform.localPosition = new Vector3(0, -(i * (item.GetComponent<RectTransform>().sizeDelta.y + 10)), 0);

@@ -50,8 +50,8 @@ public class MiniMap : MonoBehaviour {
 	/// </summary>
 	private void UpdateMarker(MapMarker mar){
 		Vector3 pos = Vector3.zero;
-		Vector3 vec1 = mar.transform.position;
-		pos.x = (vec1.x - Centre.position.x) * f;
+		Vector3 markerPos = mar.transform.position;
+		pos.x = (markerPos.x - Centre.position.x) * f;
 		pos.y = (mar.transform.position.z-Centre.position.z) * f;
 		//设置图标的位置
 		mar.markerImage.rectTransform.localPosition = pos;

@@ -84,11 +84,11 @@ public class PlayerManager{
 	/// </summary>
 	public int Star{
 		get{
-			int num = 0;
+			int stars = 0;
 			for (int i = 0; i < MapManager.Instance.mapList.Count; i++) {
-				num += MapManager.Instance.mapList [i].StarNum;
+				stars += MapManager.Instance.mapList [i].StarNum;
 			}
-			return num;
+			return stars;
 		}
 	}
 
