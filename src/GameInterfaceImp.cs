@@ -12,8 +12,7 @@ public class GameInterfaceImp : GameInterface
 		{
 			numCoins = 3000;
 		}
-		var str = SceneManager.GetActiveScene ().name;
-		if (str != "Garage")
+		if (SceneManager.GetActiveScene ().name != "Garage")
 		{
 			if (GameMgr.gt == AdGetType.Nos)
 			{

@@ -99,15 +99,14 @@ public class GameManager
 
 	public static void VideoCallBack_1()
 	{
-		int num = 3;
-		int num2 = 1500;
-		int num3 = AdVedioCallBack.videoType;
+		int nos = 3;
+		int coins = 1500;
 		Debug.Log("+++ test_3");
 		// Coins rise from 1500 to 3000 only when videoType is 3 or 5. Nos is always 3, whatever
 		// the type.
-		if (num3 == 3 || AdVedioCallBack.videoType == 5)
+		if (AdVedioCallBack.videoType == 3 || AdVedioCallBack.videoType == 5)
 		{
-			num2 = 3000;
+			coins = 3000;
 		}
 		// Outside the "Garage" scene only Nos and Coins rewards are handled. A NosAndLoad reward
 		// grants nothing there.
@@ -115,45 +114,45 @@ public class GameManager
 		{
 			if (GameMgr.gt == AdGetType.Nos)
 			{
-				PlayerManager.Instance.AddNos(num);
+				PlayerManager.Instance.AddNos(nos);
 				// Only videoType 8 gets the plugin's reward dialog for nos. Every other type falls
 				// back to a plain message.
 				if (AdVedioCallBack.videoType == 8)
 				{
-					Adunion4Unity.Instance.ShowVideoRewardDlg(num, true);
+					Adunion4Unity.Instance.ShowVideoRewardDlg(nos, true);
 				}
 				else
 				{
-					MessageWindow.Instance.ShowMessage("Got " + num + " Nos.");
+					MessageWindow.Instance.ShowMessage("Got " + nos + " Nos.");
 				}
 				PanelBase<GameInfoView>.Instance.txtNos.text = "X" + PlayerManager.Instance.Nos;
 			}
 			else if (GameMgr.gt == AdGetType.Coins)
 			{
-				PlayerManager.Instance.AddCoins(num2);
+				PlayerManager.Instance.AddCoins(coins);
 				// Likewise, only videoType 3 gets the plugin dialog for coins.
 				if (AdVedioCallBack.videoType == 3)
 				{
-					Adunion4Unity.Instance.ShowVideoRewardDlg(num2, false);
+					Adunion4Unity.Instance.ShowVideoRewardDlg(coins, false);
 				}
 				else
 				{
-					MessageWindow.Instance.ShowMessage("Got " + num2 + " Coins.");
+					MessageWindow.Instance.ShowMessage("Got " + coins + " Coins.");
 				}
 			}
 		}
 		else if (GameMgr.gt == AdGetType.Coins)
 		{
-			PlayerManager.Instance.AddCoins(num2);
-			MessageWindow.Instance.ShowMessage("Got " + num2 + " Coins.");
+			PlayerManager.Instance.AddCoins(coins);
+			MessageWindow.Instance.ShowMessage("Got " + coins + " Coins.");
 			PanelBase<CarsView>.Instance.UpdateCoins();
 			ShopView.updateFlag = true;
 			PanelBase<MapView>.Instance.UpdateTopText();
 		}
 		else if (GameMgr.gt == AdGetType.Nos)
 		{
-			PlayerManager.Instance.AddNos(num);
-			MessageWindow.Instance.ShowMessage("Got " + num + " Nos.");
+			PlayerManager.Instance.AddNos(nos);
+			MessageWindow.Instance.ShowMessage("Got " + nos + " Nos.");
 			PanelBase<CarsView>.Instance.UpdateNos();
 			ShopView.updateFlag = true;
 			PanelBase<MapView>.Instance.UpdateTopText();
@@ -162,8 +161,8 @@ public class GameManager
 		{
 			// In the garage, a NosAndLoad reward still grants 3 nos before the map view starts the
 			// level.
-			PlayerManager.Instance.AddNos(num);
-			MessageWindow.Instance.ShowMessage("Got " + num + " Nos.");
+			PlayerManager.Instance.AddNos(nos);
+			MessageWindow.Instance.ShowMessage("Got " + nos + " Nos.");
 			PanelBase<MapView>.Instance.LoadGameByVideo();
 		}
 	}
