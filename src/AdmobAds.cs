@@ -43,16 +43,15 @@ public class AdmobAds : MonoBehaviour
 		Debug.Log("+++ loadAdMobRewardVideo");
 		rewardBasedVideo = RewardBasedVideoAd.Instance;
 
-		rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoClosed;
+		rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
 		AdRequest request = new AdRequest.Builder().Build();
 		rewardBasedVideo.LoadAd(request, AdsIds.admobRewardId);
 	}
 
 	/// <summary>
-	/// Despite its name, this is attached to OnAdRewarded. It adds 5000 coins, then requests the
-	/// next video.
+	/// Attached to OnAdRewarded. It adds 5000 coins, then requests the next video.
 	/// </summary>
-	public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
+	public void HandleRewardBasedVideoRewarded(object sender, EventArgs args)
 	{
 		GameInterface.gameInterface.AddCoins (5000);
 		AdRequest request = new AdRequest.Builder().Build();
@@ -240,7 +239,7 @@ public class AdmobAds : MonoBehaviour
 		
 		// Runs on this ad object's close. Each load creates a new object, so the handler is
 		// attached once per object.
-		interstitial2.OnAdClosed += HandleOnAdOpened;
+		interstitial2.OnAdClosed += HandleOnAdClosed;
 	}
 
 	public void loadAdMobInterstitial0() 
@@ -250,7 +249,7 @@ public class AdmobAds : MonoBehaviour
 		AdRequest request = new AdRequest.Builder().Build();
 		interstitial0.LoadAd(request);
 		
-		interstitial0.OnAdClosed += HandleOnAdOpened;
+		interstitial0.OnAdClosed += HandleOnAdClosed;
 	}
 	
 	public void InitEvent(Action action)
@@ -284,7 +283,7 @@ public class AdmobAds : MonoBehaviour
 		}
 	}
 	
-	public void HandleOnAdOpened(object sender, EventArgs args)
+	public void HandleOnAdClosed(object sender, EventArgs args)
 	{
 		if (bShowAdmobIng)
 		{
@@ -293,7 +292,7 @@ public class AdmobAds : MonoBehaviour
 				// Cleared before the call so the timeout cannot run the same callback again.
 				bShowAdmobIng = false;
 				OnEventTrg();
-				Debug.Log("HandleOnAdOpened +OnEventTrg");
+				Debug.Log("HandleOnAdClosed +OnEventTrg");
 			}
 		}
 	}
